@@ -1,0 +1,21 @@
+// Plain stand-in for Unity Ads: it shows nothing and reports the ad watched to its end.
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public System.Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        public static string gameId;
+        /// <summary>What Show reports; only a test's own call sets another result.</summary>
+        public static ShowResult result = ShowResult.Finished;
+
+        public static void Initialize(string gameId) { Advertisement.gameId = gameId; }
+
+        public static void Show(string placementId, ShowOptions options) { options.resultCallback(result); }
+    }
+}

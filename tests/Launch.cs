@@ -1,0 +1,54 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+// The tests share the game's statics and the scene, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts a test as a launch would: a fresh scene from the example, a fresh save folder and the
+/// statics as they are at launch; then the first frame wakes the scene.
+/// </summary>
+public static class Launch
+{
+    public const float Frame = 1f / 60;
+
+    public static GameScene Fresh(string folder = null)
+    {
+        Engine.Clear();
+        Application.persistentDataPath = folder ?? Directory.CreateTempSubdirectory().FullName;
+        typeof(Upgrade).TypeInitializer.Invoke(null, null);
+        typeof(Succes).TypeInitializer.Invoke(null, null);
+        Advertisement.result = ShowResult.Finished;
+        Random.InitState(7);
+        GameScene scene = GameScene.Build();
+        Engine.Frame(Frame);
+        return scene;
+    }
+
+    /// <summary>A later launch, from the save that the last one left.</summary>
+    public static GameScene Again() { return Fresh(Application.persistentDataPath); }
+
+    public static void Play(float seconds) { Engine.Run(seconds, Frame); }
+
+    /// <summary>Clicks Start and waits out the countdown.</summary>
+    public static void Run(GameScene s)
+    {
+        s.PS.Startgame();
+        Play(6.2f);
+    }
+
+    /// <summary>An object of the prefab placed on the ship, for one frame.</summary>
+    public static GameObject Hit(GameScene s, GameObject prefab)
+    {
+        GameObject o = Object.Instantiate(prefab, s.Player.transform.position, Quaternion.identity);
+        Engine.Frame(Frame);
+        return o;
+    }
+
+    public static string Last(AudioSource source) { return source.played[source.played.Count - 1].name; }
+
+    public static Text Child(GameObject g, int index) { return g.transform.GetChild(index).GetComponent<Text>(); }
+}
