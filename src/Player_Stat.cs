@@ -278,6 +278,7 @@ public class Player_Stat : MonoBehaviour
             Upgrade.UpgradeUnlocked[i] = false;
         }
         Upgrade.Credits = 0;
+        Upgrade.upgradebuyed = 0;
         metertotal = 0;
         sectotal = 0;
         mintotal = 0;
@@ -707,7 +708,7 @@ public class Player_Stat : MonoBehaviour
         if (Upgrade.Credits >= 10000)
         {
             Succes.succesPop(4);
-            Upgrade.UpgradeUnlocked[4] = true;
+            Succes.SuccesUnlocked[4] = true;
 
         }
         if (mintotal >= 5)
@@ -792,6 +793,10 @@ public class Player_Stat : MonoBehaviour
     {
         Succes.CratePicked = 0;
         Succes.Obstacleavoided = 0;
+        Upgrade.Creditswinthisrun = 0;
+        sec = 0;
+        min = 0;
+        hour = 0;
         this.transform.position = new Vector3(0f, 0f, 0f);
         Player.transform.parent.position = new Vector3(0f, 0f, 0f);
         Player.transform.position = new Vector3(0f, -0.73f, 3.92f);

@@ -48,7 +48,7 @@ public class Upgrade
 
 
     /// <summary>
-    /// This list is saved whole under "UpgradeBool", so its length has to match the other lists.
+    /// This list is saved whole under "Upgrade", so its length has to match the other lists.
     /// </summary>
     public static List<bool> UpgradeUnlocked = new List<bool>() 
     {

@@ -276,7 +276,7 @@ public class Upgradechecker : MonoBehaviour
             Upgrade.UpgradeUnlocked[linkedupgrade] = true;
             Check();
             Debug.Log(Upgrade.Credits);
-            ES3.Save<List<bool>>("UpgradeBool", Upgrade.UpgradeUnlocked);
+            ES3.Save<List<bool>>("Upgrade", Upgrade.UpgradeUnlocked);
             // Milestones at 1, 5, 10, 15 and 26 purchases each pop an achievement. They fire only
             // on the exact count, so each one triggers once per count reached.
             if(Upgrade.upgradebuyed == 1)
@@ -309,7 +309,7 @@ public class Upgradechecker : MonoBehaviour
         }
         else
         {
-            ((Component)Camera.main).GetComponent<audio>().Playsound("Back");
+            ((Component)Camera.main).GetComponent<audio>().Playsound("back");
         }
 
 

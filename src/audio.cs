@@ -73,6 +73,8 @@ public class audio : MonoBehaviour
                 // overlaps the music.
                 AM.PlayOneShot(TA);
                 break;
+            case "TB": AM.PlayOneShot(TB);
+                break;
             case "MM": AM.PlayOneShot(MM);
                 break;
         } 

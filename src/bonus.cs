@@ -71,7 +71,7 @@ public class bonus : MonoBehaviour
                         Succes.succesPop(32);
                     }
 
-                    if (Succes.CratePicked >= 45)
+                    if (Succes.CratePicked >= 15)
                     {
                         if (!Succes.SuccesUnlocked[33])
                         {
