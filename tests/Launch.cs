@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -14,13 +15,17 @@ using Xunit;
 public static class Launch
 {
     public const float Frame = 1f / 60;
+    static readonly List<int> Prices = new List<int>(Upgrade.Price);
 
     public static GameScene Fresh(string folder = null)
     {
         Engine.Clear();
         Application.persistentDataPath = folder ?? Directory.CreateTempSubdirectory().FullName;
-        typeof(Upgrade).TypeInitializer.Invoke(null, null);
-        typeof(Succes).TypeInitializer.Invoke(null, null);
+        Upgrade.Credits = Upgrade.Creditswinthisrun = Upgrade.upgradebuyed = 0;
+        Upgrade.UpgradeUnlocked = new List<bool>(new bool[27]);
+        Upgrade.Price = new List<int>(Prices);
+        Succes.SuccesUnlocked = new List<bool>(new bool[46]);
+        Succes.Obstacleavoided = Succes.ObstacleavoidedTOTAL = Succes.CratePicked = Succes.CratePickedTOTAL = 0;
         Advertisement.result = ShowResult.Finished;
         Random.InitState(7);
         GameScene scene = GameScene.Build();
