@@ -32,7 +32,10 @@ public class RunTests
     {
         GameScene s = Launch.Fresh();
         Object.Instantiate(s.Obstacle).transform.SetParent(s.PropsList.transform);
+        Upgrade.Creditswinthisrun = 500;
+        Succes.CratePicked = Succes.Obstacleavoided = 3;
         s.PS.Startgame();
+        Assert.Equal(0, Upgrade.Creditswinthisrun + Succes.CratePicked + Succes.Obstacleavoided);
         Assert.Equal("TA", Launch.Last(s.Au.AM));
         Assert.Equal("Life : 3", s.Live.text);
         Launch.Play(0.1f);
