@@ -10,11 +10,11 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static string gameId;
         /// <summary>What Show reports; only a test's own call sets another result.</summary>
         public static ShowResult result = ShowResult.Finished;
 
-        public static void Initialize(string gameId) { Advertisement.gameId = gameId; }
+        /// <summary>There is no ad service to reach.</summary>
+        public static void Initialize(string gameId) { }
 
         public static void Show(string placementId, ShowOptions options) { options.resultCallback(result); }
     }

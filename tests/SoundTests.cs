@@ -76,11 +76,14 @@ public class SoundTests
     {
         GameScene s = Launch.Fresh();
         Animator camera = s.Cam.GetComponent<Animator>();
+        Vector3 ship = s.Player.transform.position;
         s.PS.Unparent("UNPARENT");
         Assert.Null(s.Player.transform.parent);
-        Assert.False(camera.applyRootMotion);
+        Assert.Equal(ship, s.Player.transform.position);
         s.PS.Unparent("PARENT");
         Assert.Equal(s.Cam.transform, s.Player.transform.parent);
         Assert.True(camera.applyRootMotion);
+        s.PS.Unparent("UNPARENT");
+        Assert.False(camera.applyRootMotion);
     }
 }
