@@ -20,7 +20,12 @@ public static class Launch
     public static GameScene Fresh(string folder = null)
     {
         Engine.Clear();
-        Application.persistentDataPath = folder ?? Directory.CreateTempSubdirectory().FullName;
+        if (folder == null)
+        {
+            folder = Path.Combine(Path.GetTempPath(), "tunnel-tests");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+        }
+        Application.persistentDataPath = folder;
         Upgrade.Credits = Upgrade.Creditswinthisrun = Upgrade.upgradebuyed = 0;
         Upgrade.UpgradeUnlocked = new List<bool>(new bool[27]);
         Upgrade.Price = new List<int>(Prices);
