@@ -233,6 +233,13 @@ public class Player_Stat : MonoBehaviour
             Debug.LogError("Video failed to show");
 
         }
+        if (result != ShowResult.Finished)
+        {
+            // Startgame hid the menu, so it is shown again.
+            MM.SetActive(true);
+            Button_.SetActive(true);
+            CheckMenuUnlock();
+        }
     }
     /// <summary>
     /// A skipped ad does not quit, so the game keeps running. Finished or failed both quit.
@@ -670,11 +677,12 @@ public class Player_Stat : MonoBehaviour
 
         if (hardmode == true)
         {
-            // Seconds, minutes and hours are added unit by unit with no carry, so the stored
-            // seconds can pass 59.
+            // Seconds carry into minutes and minutes into hours.
             hardmodesectotal += Mathf.RoundToInt(sec);
-            hardmodemintotal += Mathf.RoundToInt(min);
-            hardmodehourtotal += Mathf.RoundToInt(hour);
+            hardmodemintotal += Mathf.RoundToInt(min) + hardmodesectotal / 60;
+            hardmodehourtotal += Mathf.RoundToInt(hour) + hardmodemintotal / 60;
+            hardmodesectotal %= 60;
+            hardmodemintotal %= 60;
         }
 
         metertotal += meter;
@@ -701,8 +709,10 @@ public class Player_Stat : MonoBehaviour
 
 
         sectotal += Mathf.RoundToInt(sec);
-        mintotal += Mathf.RoundToInt(min);
-        hourtotal += Mathf.RoundToInt(hour);
+        mintotal += Mathf.RoundToInt(min) + sectotal / 60;
+        hourtotal += Mathf.RoundToInt(hour) + mintotal / 60;
+        sectotal %= 60;
+        mintotal %= 60;
         Button_.GetComponentInChildren<Text>().text = "Retry?";
         Button_.SetActive(true);
         if (Upgrade.Credits >= 10000)
@@ -711,28 +721,28 @@ public class Player_Stat : MonoBehaviour
             Succes.SuccesUnlocked[4] = true;
 
         }
-        if (mintotal >= 5)
+        if (mintotal + hourtotal * 60 >= 5)
         {
             if (Succes.SuccesUnlocked[14] == false)
             {
                 Succes.succesPop(14);
             }
 
-            if (mintotal >= 10)
+            if (mintotal + hourtotal * 60 >= 10)
             {
                 if (Succes.SuccesUnlocked[15] == false)
                 {
                     Succes.succesPop(15);
                 }
 
-                if (mintotal >= 20)
+                if (mintotal + hourtotal * 60 >= 20)
                 {
                     if (Succes.SuccesUnlocked[16] == false)
                     {
                         Succes.succesPop(16);
                     }
 
-                    if (mintotal >= 30)
+                    if (mintotal + hourtotal * 60 >= 30)
                     {
                         if (Succes.SuccesUnlocked[17] == false)
                         {
@@ -764,7 +774,7 @@ public class Player_Stat : MonoBehaviour
 
         }
 
-        if (hardmodemintotal >= 15 && Succes.SuccesUnlocked[43] == false)
+        if (hardmodemintotal + hardmodehourtotal * 60 >= 15 && Succes.SuccesUnlocked[43] == false)
         {
             Succes.succesPop(43);
         }
@@ -843,6 +853,8 @@ public class Player_Stat : MonoBehaviour
         meter = 0;
         Life = 3;
         scoretoCredit = 50;
+        scoretobonus = 999999999;
+        frameinvul = 10;
 
         if (Upgrade.Haveupgrade(0) == true && hardmode == false)
         {
@@ -1143,8 +1155,8 @@ public class Player_Stat : MonoBehaviour
 
             Score_UI.text = "Score :" + score.ToString();
 
-            // Exact equality. A life is granted only if meter lands on the mark in some frame.
-            if (meter == disttobonus)
+            // A life is granted once meter reaches the mark.
+            if (meter >= disttobonus)
             {
                 ChangeLife(1);
                 disttobonus = scoretobonus + meter;

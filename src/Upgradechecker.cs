@@ -23,7 +23,7 @@ public class Upgradechecker : MonoBehaviour
             if (PS.BP.activeSelf == false)
             {
                 PS.BP.SetActive(true);
-                PS.BP.GetComponent<Animator>().Play("Hard_panel_arrive");
+                PS.BP.GetComponent<Animator>().Play("Bomb_Panel");
             }
         }
     }

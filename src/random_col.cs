@@ -28,7 +28,8 @@ public class random_col : MonoBehaviour {
 					objectFrom.GetComponent<Renderer> ().material.color = dark;
 				}
 				else if (PS.Black_White) {
-					//black & white 
+					// A fresh grey for each child.
+					objectFrom.GetComponent<Renderer> ().material.color = Random.ColorHSV (0.0f, 1.0f, 0.0f, 0.0f, 0.0f, 1.0f);
 				}
 				else if (PS.NONE) {
 					// NONE hides the child's whole object, not just its renderer.

@@ -1,4 +1,5 @@
-// Plain stand-in for Unity Ads: it shows nothing and reports the ad watched to its end.
+// Plain stand-in for Unity Ads: it shows nothing and reports the ad watched to its end when it
+// closes, at the next frame of the engine stand-in's loop.
 namespace UnityEngine.Advertisements
 {
     public enum ShowResult { Failed, Skipped, Finished }
@@ -16,6 +17,6 @@ namespace UnityEngine.Advertisements
         /// <summary>There is no ad service to reach.</summary>
         public static void Initialize(string gameId) { }
 
-        public static void Show(string placementId, ShowOptions options) { options.resultCallback(result); }
+        public static void Show(string placementId, ShowOptions options) { Engine.nextFrame.Add(() => options.resultCallback(result)); }
     }
 }

@@ -14,6 +14,8 @@ namespace UnityEngine
         internal static List<Component> all = new List<Component>();
         internal static List<Coroutine> routines = new List<Coroutine>();
         internal static List<GameObject> toDestroy = new List<GameObject>();
+        /// <summary>Callbacks for the next frame, such as an ad's result when the ad closes.</summary>
+        internal static List<Action> nextFrame = new List<Action>();
         internal static bool started;
         /// <summary>Set by Application.Quit; Run stops there.</summary>
         public static bool quit;
@@ -26,7 +28,7 @@ namespace UnityEngine
         /// <summary>Empties the scene, so that a test can build it again.</summary>
         public static void Clear()
         {
-            objects.Clear(); all.Clear(); routines.Clear(); toDestroy.Clear(); touching.Clear();
+            objects.Clear(); all.Clear(); routines.Clear(); toDestroy.Clear(); touching.Clear(); nextFrame.Clear();
             started = quit = false;
             now = 0;
             frame = 0;
@@ -38,7 +40,7 @@ namespace UnityEngine
             for (float t = 0; t < seconds - 1e-4f && !quit; t += frameLength) Frame(frameLength);
         }
 
-        /// <summary>One frame: Start, trigger checks, Update, coroutines, OnGUI, then the frame's Destroys.</summary>
+        /// <summary>One frame: the callbacks due, Start, trigger checks, Update, coroutines, OnGUI, then the frame's Destroys.</summary>
         public static void Frame(float length)
         {
             if (!started)
@@ -49,6 +51,9 @@ namespace UnityEngine
             frame++;
             now += length;
             Time.deltaTime = Time.unscaledDeltaTime = length;
+            Action[] due = nextFrame.ToArray();
+            nextFrame.Clear();
+            foreach (Action a in due) a();
             foreach (Component c in all.ToArray())
                 if (c is Behaviour b && b.awoken && !b.started && Live(b)) { b.started = true; Call(b, "Start"); }
             Triggers();

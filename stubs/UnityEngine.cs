@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine: only the members that src/ and the example call, written
-// from those callers. The engine itself cannot run here; Engine (at the bottom) is its frame loop.
+// from those callers. The engine itself cannot run here; Engine (Engine.cs) is its frame loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -66,6 +66,7 @@ public class LaunchTests
         GameScene s = Launch.Fresh();
         Upgrade.Credits = 500;
         s.PS.Quit();
+        Engine.Frame(Launch.Frame);
         Assert.True(Engine.quit && s.BC.activeSelf);
         Assert.Equal(500, ES3.Load<int>("Credits"));
 

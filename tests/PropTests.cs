@@ -132,7 +132,9 @@ public class PropTests
         Assert.NotEqual(Color.white, shared[0]);
         s.PS.Transition = false;
         s.PS.Black_White = true;
-        Assert.All(Colours(), c => Assert.Equal(Color.white, c));
+        Color[] grey = Colours();
+        Assert.NotEqual(grey[0], grey[1]);
+        Assert.All(grey, c => Assert.True(c.r == c.g && c.g == c.b));
         s.PS.Black_White = false;
         s.PS.NONE = true;
         Assert.All(Colours(), c => Assert.Equal(Color.red, c));

@@ -59,7 +59,8 @@ public class RunTests
         Assert.Equal(25f, s.SpeedSlid.minValue);
         Assert.Equal(75f, s.SpeedSlid.maxValue);
         Assert.InRange(Invulnerability(s), 2.45f, 2.6f);
-        Reach(s, 1500);
+        // A frame that steps over the 1500 m mark still gives the life.
+        Reach(s, 1510);
         Assert.Equal("Life : 5", s.Live.text);
         s.PS.score = 3000;
         Die(s);
@@ -69,12 +70,21 @@ public class RunTests
         Launch.Run(s);
         Assert.Equal("Life : 3", s.Live.text);
         Assert.InRange(Invulnerability(s), 0.45f, 0.6f);
+        Reach(s, 1500);
+        Assert.Equal("Life : 2", s.Live.text);
         Upgrade.UpgradeUnlocked[23] = Upgrade.UpgradeUnlocked[24] = true;
         Die(s);
         Launch.Run(s);
         Assert.InRange(Invulnerability(s), 2.45f, 2.6f);
         Reach(s, 1500);
         Assert.Equal("Life : 3", s.Live.text);
+
+        // A normal run after it, without 18-20, is back to 1 s.
+        for (int i = 18; i <= 20; i++) Upgrade.UpgradeUnlocked[i] = false;
+        s.PS.Hardmode(false);
+        Die(s);
+        Launch.Run(s);
+        Assert.InRange(Invulnerability(s), 0.95f, 1.1f);
     }
 
     [Fact]
@@ -88,7 +98,7 @@ public class RunTests
         Assert.True(s.PS.GameOn);
         Assert.Equal("TB", Launch.Last(s.Au.AM));
         s.PS.SaveData();
-        Assert.Equal(4, ES3.Load<int>("PBR"));
+        Assert.Equal(5, ES3.Load<int>("PBR"));
     }
 
     [Fact]
@@ -100,9 +110,13 @@ public class RunTests
             ES3.Save("PBR", 0);
             GameScene s = Launch.Again();
             Advertisement.result = result;
+            Upgrade.UpgradeUnlocked[21] = true;
             Launch.Run(s);
             Assert.False(s.PS.GameOn);
+            Assert.True(s.Canvas.transform.Find("Main_MENU").gameObject.activeSelf && s.Canvas.transform.Find("Start").gameObject.activeSelf);
+            Assert.True(s.PS.hardmodeButton.activeSelf);
             s.PS.Quit();
+            Engine.Frame(Launch.Frame);
             Assert.Equal(result == ShowResult.Failed, Engine.quit);
         }
     }
@@ -224,12 +238,18 @@ public class RunTests
     {
         Launch.Fresh();
         ES3.Save("MeterTotal", 50000);
-        ES3.Save("min", 30);
-        ES3.Save("hour", 2);
-        ES3.Save("hardmin", 15);
+        ES3.Save("sec", 55);
+        ES3.Save("min", 59);
+        ES3.Save("hour", 1);
+        ES3.Save("hardmin", 14);
+        ES3.Save("hardhour", 1);
         GameScene s = Launch.Again();
         Launch.Run(s);
+        s.Player.GetComponent<BoxCollider>().enabled = false;
+        Launch.Play(4.6f);
         Die(s);
+        // The run's 5 s carry into the minutes and the hours.
+        Assert.StartsWith("You've played a total of : 2h 0min 0sec", s.Stat.text);
         for (int i = 10; i <= 19; i++) Assert.True(Succes.SuccesUnlocked[i]);
         Assert.True(Succes.SuccesUnlocked[43]);
         Assert.False(Succes.SuccesUnlocked[44]);
@@ -268,6 +288,8 @@ public class RunTests
         GameScene s = Launch.Fresh();
         Upgrade.UpgradeUnlocked[22] = true;
         s.PS.SaveData();
+        ES3.Save("hardsec", 59);
+        ES3.Save("hardmin", 59);
         s = Launch.Again();
         s.PS.Hardmode(true);
         Launch.Run(s);
@@ -276,12 +298,14 @@ public class RunTests
         Assert.False(s.Cam.GetComponent<AudioListener>().enabled);
         Assert.Equal(1.22f, s.Au.AM.pitch);
         Assert.Contains(s.Crate, s.PS.ObstacleHard);
-        Launch.Play(60.1f);
+        Launch.Play(60.8f);
         Assert.True(Succes.SuccesUnlocked[40]);
         Assert.False(Succes.SuccesUnlocked[0]);
         foreach (Transform prop in s.PropsList.transform) Assert.Contains(prop.name, new[] { "Asteroid(Clone)", "Crate(Clone)" });
         Die(s);
+        Assert.Equal(0, ES3.Load<int>("hardsec"));
         Assert.Equal(1, ES3.Load<int>("hardmin"));
+        Assert.Equal(1, ES3.Load<int>("hardhour"));
         Assert.True(s.Cam.GetComponent<AudioListener>().enabled);
     }
 }

@@ -79,5 +79,16 @@ public class ShopTests
         Assert.NotEqual("Panel_App", Launch.Last(s.Au.AS));
         Launch.Play(0.6f);
         Assert.Equal("Panel_App", Launch.Last(s.Au.AS));
+
+        // A later launch with 25 purchases brings BP in as Buying does.
+        Upgrade.UpgradeUnlocked[21] = false;
+        Upgrade.upgradebuyed = 25;
+        s.PS.SaveData();
+        s = Launch.Again();
+        s.Shop.SetActive(true);
+        Assert.True(s.BP.activeSelf);
+        Assert.Equal("Bomb_Panel", s.BP.GetComponent<Animator>().state);
+        Launch.Play(0.6f);
+        Assert.Equal("Panel_App", Launch.Last(s.Au.AS));
     }
 }
