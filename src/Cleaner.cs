@@ -11,6 +11,7 @@ public class Cleaner : MonoBehaviour
 {
     public int cursucc;
     public List<int> Succestoshow;
+    Coroutine wait;
 
     /// <summary>
     /// cursucc indexes into Succestoshow; once it reaches the end, the queue is cleared.
@@ -25,13 +26,13 @@ public class Cleaner : MonoBehaviour
             GetComponent<Animator>().Play("toscene");
             transform.GetChild(0).GetComponent<Text>().text = Succes.SuccesName[Succestoshow[cursucc]];
             transform.GetChild(1).GetComponent<Text>().text = Succes.DescriptionUnlocked[Succestoshow[cursucc]];
-            StartCoroutine(Waitforend());
+            wait = StartCoroutine(Waitforend());
         }
         else
         {
             Debug.LogWarning(cursucc + " " + Succestoshow.Count);
             Succestoshow.Clear();
-            StopCoroutine(Waitforend());
+            StopCoroutine(wait);
 
 
         }

@@ -6,7 +6,7 @@ public class FixedJoystick : Joystick
 
     [Header("Fixed Joystick")]
     Vector2 joystickPosition = Vector2.zero;
-    Camera cam = new Camera();
+    Camera cam = null;
 
     void Start()
     {

@@ -1218,7 +1218,6 @@ public class Player_Stat : MonoBehaviour
                 float RandPosX = Random.Range(-Pop2.transform.localScale.x, Pop2.transform.localScale.x);
                 float RandPosY = Random.Range(-Pop2.transform.localScale.y, Pop2.transform.localScale.y);
                 NP.transform.position = new Vector3(RandPosX, RandPosY, Pop2.transform.position.z);
-                futurpop = Random.Range(Futpopmax / 2 + meter, Futpopmax + meter);
 
             }
             // GameOn is cleared before GameOver so this branch runs only once.
@@ -1309,9 +1308,9 @@ public class Player_Stat : MonoBehaviour
             }
 
         }
-        // Exact float comparison. It counts only while the slider sits exactly at 75 or 15, and
-        // any other value resets the timer below.
-        if (speed == 75f && hardmode == false )
+        // Exact float comparison. It counts only during a run while the slider sits exactly at 75
+        // or 15, and any other value resets the timer below.
+        if (speed == 75f && hardmode == false && GameOn == true)
             {
                 beingatspeed = true;
 
@@ -1325,7 +1324,7 @@ public class Player_Stat : MonoBehaviour
 
                 }
             }
-        if (speed == 15f && hardmode == false)
+        if (speed == 15f && hardmode == false && GameOn == true)
             {
                 beingatspeed = true;
 

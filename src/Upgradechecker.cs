@@ -313,8 +313,9 @@ public class Upgradechecker : MonoBehaviour
         }
 
 
-        // This runs whether or not the purchase succeeded. Below 25 purchases, clicking any
-        // hard-mode button calls CheckHardB, so even a refused click raises the prices.
+        // This runs whether or not the purchase succeeded. Below 25 purchases, a hard-mode button
+        // that was just bought (Check moved it to 26, sold out) calls CheckHardB, so a refused
+        // click leaves the prices.
         if (Upgrade.upgradebuyed >= 25)
         {
 
@@ -325,7 +326,7 @@ public class Upgradechecker : MonoBehaviour
             }
 
         }
-        else
+        else if (linkedupgrade == 26)
         {
             if (name == "Hard Crate")
             {

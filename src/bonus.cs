@@ -54,8 +54,11 @@ public class bonus : MonoBehaviour
             Debug.Log(giveCredits);
             Debug.Log(Upgrade.Creditswinthisrun);
             Debug.Log(Upgrade.Credits);
-            Succes.CratePicked++;
-            Succes.CratePickedTOTAL++;
+            if (name.Contains("Crate"))
+            {
+                Succes.CratePicked++;
+                Succes.CratePickedTOTAL++;
+            }
             // The per-run thresholds are nested, so each is checked only once the lower one is
             // reached; the Unlocked checks keep an achievement from popping twice.
             if (Succes.CratePicked >= 5)

@@ -116,21 +116,21 @@ public class Succes_display : MonoBehaviour {
             if (Succes.SuccesUnlocked[10])
             {
                 transform.GetChild(3).GetComponent<Text>().text = Succes.Descriptionlocked[11];
-                TextLevel = "1 / 3";
+                TextLevel = "1 / 4";
                 Suclink = 10;
                 if (Succes.SuccesUnlocked[11])
                 {
-                    TextLevel = "2 / 3";
+                    TextLevel = "2 / 4";
                     Suclink = 11;
                     transform.GetChild(3).GetComponent<Text>().text = Succes.Descriptionlocked[12];
                     if (Succes.SuccesUnlocked[12])
                     {
-                        TextLevel = "3 / 3";
+                        TextLevel = "3 / 4";
                         Suclink = 12;
                         transform.GetChild(3).GetComponent<Text>().text = Succes.Descriptionlocked[13];
                         if (Succes.SuccesUnlocked[13])
                         {
-                            TextLevel = "3 / 3";
+                            TextLevel = "4 / 4";
                             Suclink = 13;
                             transform.GetChild(3).GetComponent<Text>().text = "Unlocked!";
                         }
@@ -223,16 +223,16 @@ public class Succes_display : MonoBehaviour {
             if (Succes.SuccesUnlocked[22])
             {
                 transform.GetChild(3).GetComponent<Text>().text = Succes.Descriptionlocked[23];
-                TextLevel = "1 / 3";
+                TextLevel = "1 / 4";
                 Suclink = 22;
                 if (Succes.SuccesUnlocked[23])
                 {
-                    TextLevel = "2 / 3";
+                    TextLevel = "2 / 4";
                     Suclink = 23;
                     transform.GetChild(3).GetComponent<Text>().text = Succes.Descriptionlocked[24];
                     if (Succes.SuccesUnlocked[24])
                     {
-                        TextLevel = "3 / 3";
+                        TextLevel = "3 / 4";
                         Suclink = 24;
                         transform.GetChild(3).GetComponent<Text>().text = Succes.Descriptionlocked[25];
                     }
@@ -240,7 +240,7 @@ public class Succes_display : MonoBehaviour {
                     // unlocked.
                     if (Succes.SuccesUnlocked[25])
                     {
-                        TextLevel = "3 / 3";
+                        TextLevel = "4 / 4";
                         Suclink = 25;
                         transform.GetChild(3).GetComponent<Text>().text = "Unlocked!";
                     }

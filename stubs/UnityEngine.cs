@@ -141,6 +141,8 @@ namespace UnityEngine
             foreach (Coroutine c in Engine.routines) if (c.routine == routine) c.dead = true;
         }
 
+        public void StopCoroutine(Coroutine routine) { routine.dead = true; }
+
         public static void print(object message) { Debug.Log(message); }
     }
 

@@ -63,6 +63,8 @@ public class PropTests
         Assert.Equal("PickUp", Launch.Last(s.Au.AS));
         Assert.Equal(1, Succes.CratePicked);
         Assert.Equal("Life : 3", s.Live.text);
+        Launch.Hit(s, s.PS.InvuGO);
+        Assert.Equal(2, Succes.CratePicked + Succes.CratePickedTOTAL);
 
         int[] lowest = { 250, 500, 1200 };
         for (int tier = 0; tier < 3; tier++)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.EventSystems;
@@ -134,6 +135,8 @@ public class RunTests
         Assert.NotEmpty(s.PropsList.transform);
         foreach (Transform prop in s.PropsList.transform) Assert.InRange(prop.position.x, -60, 60);
         Launch.Play(58.9f);
+        // The Pop zone spawns every few metres ahead of the ship: its props keep the prefab's scale, the Pop2 zone's do not.
+        Assert.InRange(s.PropsList.transform.Cast<Transform>().Count(p => p.localScale.Equals(s.Obstacle.transform.localScale) && p.position.z > s.Bound.transform.position.z), 6, 20);
         Assert.NotEqual("The game just got harder!", s.CDT.text);
         Launch.Play(0.2f);
         Assert.Equal("The game just got harder!", s.CDT.text);
@@ -144,6 +147,12 @@ public class RunTests
     public void TimeSpeedAndDistanceAchievementsPopDuringARun()
     {
         GameScene s = Launch.Fresh();
+        s.SpeedSlid.maxValue = 75;
+        s.SpeedSlid.value = 75;
+        s.PS.Speed(s.SpeedSlid);
+        // A minute at 75 in the menu is no run.
+        Launch.Play(60.1f);
+        Assert.False(Succes.SuccesUnlocked[20]);
         Launch.Run(s);
         s.Player.GetComponent<BoxCollider>().enabled = false;
         Reach(s, 50000);

@@ -34,6 +34,10 @@ public class ShopTests
         Button(s, "Give A Heart").Buying();
         Assert.Equal("back", Launch.Last(s.Au.AS));
         Assert.False(Upgrade.UpgradeUnlocked[2]);
+        // A refused hard-mode button leaves the prices; a bought one raises the other two.
+        Button(s, "Iron Heart").Buying();
+        Assert.Equal(500000, ES3.Load<int>("22price"));
+        Upgrade.Credits = 500000;
         Button(s, "Iron Heart").Buying();
         Assert.Equal(750000, ES3.Load<int>("22price"));
         Assert.Equal("750000", Launch.Child(Button(s, "Hard Recovery").gameObject, 2).text);

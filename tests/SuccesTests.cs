@@ -46,7 +46,7 @@ public class SuccesTests
     public void EachEntryShowsItsTierAndNextHintAndHidesTheSecretNames()
     {
         var tiers = new (string name, int first, int count, int total)[] { ("FalltimeONERUN", 1, 3, 3), ("UpgradeBuyed", 5, 5, 5),
-            ("KmfallONERUN", 10, 4, 3), ("FalltimeTOTAL", 14, 6, 6), ("avoidObstacleONERUN", 22, 4, 3), ("avoidObstacleTOTAL", 26, 5, 5),
+            ("KmfallONERUN", 10, 4, 4), ("FalltimeTOTAL", 14, 6, 6), ("avoidObstacleONERUN", 22, 4, 4), ("avoidObstacleTOTAL", 26, 5, 5),
             ("GetbonusONERUN", 31, 4, 4), ("GetbonusTOTAL", 35, 4, 4), ("SURVIVEHARDMODE", 40, 3, 3) };
         var secrets = new (string name, int id)[] { ("UpgradeUnlocked", 4), ("Fall1mINFULLSPEED", 20), ("Fall1mINLOWESTSPEED", 21),
             ("HARDMODE", 39), ("15minHARDMODE", 43), ("ALLTHESUCCES", 44), ("EVERYTHING!", 45) };
