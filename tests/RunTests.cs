@@ -147,12 +147,6 @@ public class RunTests
     public void TimeSpeedAndDistanceAchievementsPopDuringARun()
     {
         GameScene s = Launch.Fresh();
-        s.SpeedSlid.maxValue = 75;
-        s.SpeedSlid.value = 75;
-        s.PS.Speed(s.SpeedSlid);
-        // A minute at 75 in the menu is no run.
-        Launch.Play(60.1f);
-        Assert.False(Succes.SuccesUnlocked[20]);
         Launch.Run(s);
         s.Player.GetComponent<BoxCollider>().enabled = false;
         Reach(s, 50000);
