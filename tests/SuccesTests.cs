@@ -45,9 +45,9 @@ public class SuccesTests
     [Fact]
     public void EachEntryShowsItsTierAndNextHintAndHidesTheSecretNames()
     {
-        var tiers = new (string name, int first, int count, int total)[] { ("FalltimeONERUN", 1, 3, 3), ("UpgradeBuyed", 5, 5, 5),
-            ("KmfallONERUN", 10, 4, 4), ("FalltimeTOTAL", 14, 6, 6), ("avoidObstacleONERUN", 22, 4, 4), ("avoidObstacleTOTAL", 26, 5, 5),
-            ("GetbonusONERUN", 31, 4, 4), ("GetbonusTOTAL", 35, 4, 4), ("SURVIVEHARDMODE", 40, 3, 3) };
+        var tiers = new (string name, int first, int count)[] { ("FalltimeONERUN", 1, 3), ("UpgradeBuyed", 5, 5),
+            ("KmfallONERUN", 10, 4), ("FalltimeTOTAL", 14, 6), ("avoidObstacleONERUN", 22, 4), ("avoidObstacleTOTAL", 26, 5),
+            ("GetbonusONERUN", 31, 4), ("GetbonusTOTAL", 35, 4), ("SURVIVEHARDMODE", 40, 3) };
         var secrets = new (string name, int id)[] { ("UpgradeUnlocked", 4), ("Fall1mINFULLSPEED", 20), ("Fall1mINLOWESTSPEED", 21),
             ("HARDMODE", 39), ("15minHARDMODE", 43), ("ALLTHESUCCES", 44), ("EVERYTHING!", 45) };
         GameScene s = Launch.Fresh();
@@ -64,7 +64,7 @@ public class SuccesTests
                 if (k > 0) Succes.SuccesUnlocked[t.first + k - 1] = true;
                 handler.SuccesRefresh();
                 int shown = t.first + System.Math.Max(k - 1, 0);
-                Assert.Equal(k == 0 ? "0 / ???" : System.Math.Min(k, t.total) + " / " + t.total, Launch.Child(entry, 2).text);
+                Assert.Equal(k == 0 ? "0 / ???" : k + " / " + t.count, Launch.Child(entry, 2).text);
                 Assert.Equal(Succes.SuccesName[shown], Launch.Child(entry, 0).text);
                 Assert.Equal(k == 0 ? Succes.Descriptionlocked[shown] : Succes.DescriptionUnlocked[shown], Launch.Child(entry, 1).text);
                 Assert.Equal(k == 0 ? "" : k == t.count ? "Unlocked!" : Succes.Descriptionlocked[t.first + k], Launch.Child(entry, 3).text);
