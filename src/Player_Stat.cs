@@ -327,7 +327,7 @@ public class Player_Stat : MonoBehaviour
         SuccesMen = MM.transform.Find("Succes").gameObject;
         UpgradeMen = MM.transform.Find("Upgrade").gameObject;
         hardmodeButton = this.transform.Find("Canvas").Find("Hard mode ON").gameObject;
-        Player = GameObject.Find("Player").gameObject;
+        Player = GameObject.Find("Player");
         Pop = this.transform.Find("Pop").gameObject;
         Pop2 = this.transform.Find("Pop2").gameObject;
         Text_ = this.transform.Find("Canvas").Find("CDT").GetComponent<Text>();
@@ -679,8 +679,8 @@ public class Player_Stat : MonoBehaviour
         {
             // Seconds carry into minutes and minutes into hours.
             hardmodesectotal += Mathf.RoundToInt(sec);
-            hardmodemintotal += Mathf.RoundToInt(min) + hardmodesectotal / 60;
-            hardmodehourtotal += Mathf.RoundToInt(hour) + hardmodemintotal / 60;
+            hardmodemintotal += min + hardmodesectotal / 60;
+            hardmodehourtotal += hour + hardmodemintotal / 60;
             hardmodesectotal %= 60;
             hardmodemintotal %= 60;
         }
@@ -709,8 +709,8 @@ public class Player_Stat : MonoBehaviour
 
 
         sectotal += Mathf.RoundToInt(sec);
-        mintotal += Mathf.RoundToInt(min) + sectotal / 60;
-        hourtotal += Mathf.RoundToInt(hour) + mintotal / 60;
+        mintotal += min + sectotal / 60;
+        hourtotal += hour + mintotal / 60;
         sectotal %= 60;
         mintotal %= 60;
         Button_.GetComponentInChildren<Text>().text = "Retry?";

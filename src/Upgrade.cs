@@ -127,7 +127,6 @@ public class Upgrade
     /// </summary>
     public static bool Haveupgrade(int UP_tocheck)
     {
-        bool hadupgrade = UpgradeUnlocked[UP_tocheck];
-        return hadupgrade;
+        return UpgradeUnlocked[UP_tocheck];
     }
 }

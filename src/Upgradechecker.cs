@@ -35,7 +35,7 @@ public class Upgradechecker : MonoBehaviour
     /// </summary>
     void Check()
     {
-        PS = ((Component)Camera.main).GetComponent<Player_Stat>();
+        PS = Camera.main.GetComponent<Player_Stat>();
         // The Resistance branch has two tiers, 0 and 1, which share the same name and description.
         if (name == "Resistance")
         {
@@ -187,7 +187,7 @@ public class Upgradechecker : MonoBehaviour
                 // This pops achievement 39 every time Check runs while the upgrade is owned,
                 // whether on load or after a purchase.
                 Succes.succesPop(39);
-                ((Component)Camera.main).GetComponent<Player_Stat>().hardmodeButton.SetActive(true);
+                Camera.main.GetComponent<Player_Stat>().hardmodeButton.SetActive(true);
                 if (PS.HMP.activeSelf == false)
                 {
                     PS.HMP.SetActive(true);
@@ -271,7 +271,7 @@ public class Upgradechecker : MonoBehaviour
         {
             Upgrade.upgradebuyed++;
             Debug.LogWarning("Upgrade buyed : "+ Upgrade.upgradebuyed);
-            ((Component)Camera.main).GetComponent<audio>().Playsound("Confirm");
+            Camera.main.GetComponent<audio>().Playsound("Confirm");
             Upgrade.Credits -= Upgrade.Price[linkedupgrade];
             Upgrade.UpgradeUnlocked[linkedupgrade] = true;
             Check();
@@ -309,7 +309,7 @@ public class Upgradechecker : MonoBehaviour
         }
         else
         {
-            ((Component)Camera.main).GetComponent<audio>().Playsound("back");
+            Camera.main.GetComponent<audio>().Playsound("back");
         }
 
 

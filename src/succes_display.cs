@@ -434,20 +434,20 @@ public class Succes_display : MonoBehaviour {
             textdesc = Succes.Descriptionlocked[Suclink];
         }
 
-        ((Text)transform.GetChild(1).GetComponent("Text")).text = textdesc;
+        transform.GetChild(1).GetComponent<Text>().text = textdesc;
         //^TextDesc
 
         /////////////////////////////TEXT LEVEL //////////////////////////////////
-        ((Text)transform.GetChild(2).GetComponent("Text")).text = TextLevel;
+        transform.GetChild(2).GetComponent<Text>().text = TextLevel;
 
         /////////////////////////////////SUCCESNAME//////////////////////////////
         if (namemustbehidded)
         {
-            ((Text)transform.GetChild(0).GetComponent("Text")).text = Succes.SuccesName[46];
+            transform.GetChild(0).GetComponent<Text>().text = Succes.SuccesName[46];
         }
         else
         {
-            ((Text)transform.GetChild(0).GetComponent("Text")).text = Succes.SuccesName[Suclink];
+            transform.GetChild(0).GetComponent<Text>().text = Succes.SuccesName[Suclink];
         }
     }
 }

@@ -10,7 +10,7 @@ public class succes_handler : MonoBehaviour {
     {
         foreach (Transform objectsTransform in transform) 
         {
-            (objectsTransform).GetComponent<Succes_display>().Check();
+            objectsTransform.GetComponent<Succes_display>().Check();
         }
     }
 }

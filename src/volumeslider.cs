@@ -11,7 +11,7 @@ public class volumeslider : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        Au = ((Component)Camera.main).GetComponent<audio>();
+        Au = Camera.main.GetComponent<audio>();
         if (name == "S_M")
         {
             GetComponent<Slider>().value = Au.AM.volume;

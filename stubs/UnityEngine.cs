@@ -116,7 +116,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(string type) { return owner.components.FirstOrDefault(c => c.GetType().Name == type); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
     }
 
